@@ -152,7 +152,7 @@ public class EnemyMove : MonoBehaviour {
 				if(attackFlg){
 					if(player){
 						Vector3 lookVec = new Vector3(player.transform.position.x - transform.position.x,
-						                              transform.position.y,
+						                              0.0f,
 						                              player.transform.position.z - transform.position.z);
 						transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(lookVec), 0.1f);
 					}
@@ -278,7 +278,7 @@ public class EnemyMove : MonoBehaviour {
 			//戦車のほうへ顔を向ける SLerp滑らかに補間
 			if(player){
 				Vector3 lookVec = new Vector3(player.transform.position.x - transform.position.x,
-				                              transform.position.y,
+				                              0.0f,
 				                              player.transform.position.z - transform.position.z);
 				transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(lookVec), 0.1f);
 			}
@@ -299,9 +299,9 @@ public class EnemyMove : MonoBehaviour {
 				//移動時間経過後、方向転換
 				if(moveAddTime > moveTime){
 					//右方向へ顔を向ける SLerp滑らかに補間
-					Vector3 lookVec = new Vector3(moveVec.x + transform.position.x,
-					                              transform.position.y,
-					                              moveVec.z + transform.position.z);
+					Vector3 lookVec = new Vector3(moveVec.x,
+					                              0.0f,
+					                              moveVec.z);
 					transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(lookVec), 0.1f);
 				}
 				//真っ直ぐに移動
@@ -319,7 +319,7 @@ public class EnemyMove : MonoBehaviour {
 				//戦車のほうへ顔を向ける SLerp滑らかに補間
 				if(player){
 					Vector3 lookVec = new Vector3(player.transform.position.x - transform.position.x,
-					                              transform.position.y,
+					                              0.0f,
 					                              player.transform.position.z - transform.position.z);
 
 					transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(lookVec), 0.1f);

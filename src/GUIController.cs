@@ -199,12 +199,12 @@ public class GUIController : MonoBehaviour
             }
             else
             {
-                showGoldTime = ShowTime;
+                showGoldTime = 0;
             }
-            int addGold = GlobalParam.conboCount * 5;
-            AddGoldNum.text = "+" + addGold.ToString() + " Money";
             // Money credited grows with the square of the combo. Combo 10 adds 100 / 5 = 20.
-            GlobalParam.money += GlobalParam.conboCount * GlobalParam.conboCount / 5;
+            int addGold = GlobalParam.conboCount * GlobalParam.conboCount / 5;
+            AddGoldNum.text = "+" + addGold.ToString() + " Money";
+            GlobalParam.money += addGold;
             // This is integer division before the float conversion, so combo 5 gives no time,
             // combo 10 gives 1 s, and combo 50 or more is capped at 5 s.
             float addTime = GlobalParam.conboCount / 10;
@@ -228,7 +228,7 @@ public class GUIController : MonoBehaviour
                 }
                 else
                 {
-                    showTimeTime = ShowTime;
+                    showTimeTime = 0;
                 }
             }
         }

@@ -11,7 +11,10 @@ public class SSMisille : MonoBehaviour {
 	}
 
 	void Update () {
-		transform.LookAt (enemy.transform.position);
+		// With no target, or once it is destroyed, the missile flies straight on.
+		if (enemy) {
+			transform.LookAt (enemy.transform.position);
+		}
 		rigidbody.velocity = transform.forward * speed;
 	}
 }

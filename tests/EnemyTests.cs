@@ -136,6 +136,26 @@ public class EnemyTests : SceneTest
 		Assert.Equal(2, Count("Shell(Clone)"));
 	}
 
+	// A raised soldier away from the origin turns level: to the player (type 5) or along moveVec (type 6)
+	[Theory]
+	[InlineData(5, -0.894f, -0.447f)]
+	[InlineData(6, 1f, 0f)]
+	public void SoldierTurnsLevelToThePlayerOrAlongItsWay(int moveType, float x, float z)
+	{
+		Player(0f);
+		EnemyMove soldier = Make<EnemyMove>("Soldier", "HumanEnemy");
+		soldier.gameObject.AddComponent<Rigidbody>();
+		soldier.transform.position = new Vector3(100f, 10f, 50f);
+		soldier.moveTypeOverRide = moveType;
+		soldier.moveVec = new Vector3(1f, 0f, 0f);
+		soldier.subObj2 = Weapon(soldier);
+		GlobalParam.nowStep = GlobalParam.STEP.GAME;
+		Run(100);
+		Assert.Equal(x, soldier.transform.forward.x, 3);
+		Assert.Equal(0f, soldier.transform.forward.y, 3);
+		Assert.Equal(z, soldier.transform.forward.z, 3);
+	}
+
 	[Fact]
 	public void BackAttackerClosesToAheadOfThePlayerThenStopsBeingOne()
 	{

@@ -127,7 +127,7 @@ public class HudTests : SceneTest
 		Run(1);
 		Assert.Equal(30 * 30 / 5, GlobalParam.money);
 		Assert.Equal(60f, GlobalParam.gameTime);
-		Assert.Equal("+150 Money", Text(hud.AddGoldText));
+		Assert.Equal("+180 Money", Text(hud.AddGoldText));
 		Assert.Equal("+3 Time", Text(hud.AddTimeText));
 		Assert.Equal(21, comboNum.fontSize);
 		Assert.NotEqual(new Color(1f, 1f, 1f), comboNum.color);
@@ -145,6 +145,21 @@ public class HudTests : SceneTest
 		Run(1, 1f);
 		Assert.Equal(16, comboNum.fontSize);
 		Assert.Equal(new Color(1f, 1f, 1f), comboNum.color);
+	}
+
+	[Fact]
+	public void RewardWhileItsPopupShowsKeepsItUpForAnotherShowTime()
+	{
+		GUIController hud = Hud();
+		GlobalParam.nowStep = GlobalParam.STEP.GAME;
+		GlobalParam.conboCount = 9;
+		GlobalParam.destroyCount = 1;
+		Run(1, 0.5f);
+		GlobalParam.conboCount = 14;
+		GlobalParam.destroyCount = 2;
+		Run(2, 0.4f);
+		Assert.True(hud.AddGoldText.activeSelf);
+		Assert.True(hud.AddTimeText.activeSelf);
 	}
 
 	[Fact]

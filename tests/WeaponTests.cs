@@ -4,16 +4,19 @@ using Xunit;
 // The player's missile and auto-fire, and the NGUI viewport camera
 public class WeaponTests : SceneTest
 {
-	[Fact]
-	public void MissileFliesAtTheFirstEnemy()
+	// With no enemy the missile flies straight on
+	[Theory]
+	[InlineData(true, 3.536f, 3.536f)]
+	[InlineData(false, 0f, 5f)]
+	public void MissileFliesAtTheFirstEnemy(bool enemy, float x, float z)
 	{
-		new GameObject("Tank") { tag = "Enemy" }.transform.position = new Vector3(10f, 0f, 10f);
+		if (enemy) new GameObject("Tank") { tag = "Enemy" }.transform.position = new Vector3(10f, 0f, 10f);
 		SSMisille missile = Make<SSMisille>("Missile");
 		missile.gameObject.AddComponent<Rigidbody>().isKinematic = true;
 		missile.speed = 5f;
 		Run(1);
-		Assert.Equal(3.536f, missile.rigidbody.velocity.x, 3);
-		Assert.Equal(3.536f, missile.rigidbody.velocity.z, 3);
+		Assert.Equal(x, missile.rigidbody.velocity.x, 3);
+		Assert.Equal(z, missile.rigidbody.velocity.z, 3);
 	}
 
 	[Fact]
