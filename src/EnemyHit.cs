@@ -16,6 +16,8 @@ public class EnemyHit : MonoBehaviour {
 	public int deadVirclAudio;
 
 	private bool visideFlg;
+	// Set once the enemy is dead; its object is only destroyed at the end of the frame
+	private bool deadFlg;
 
 	// Use this for initialization
 	void Start () {
@@ -102,6 +104,9 @@ public class EnemyHit : MonoBehaviour {
 	}
 
 	void OnCollisionEnter(Collision other){
+		if(deadFlg){
+			return;
+		}
 		if (other.gameObject.tag == "Bullet") {
 			int damage = other.gameObject.GetComponent<Damage> ().Damage;
 			heardness -= damage;
@@ -132,6 +137,10 @@ public class EnemyHit : MonoBehaviour {
 	}
 
 	void DeadEnemy(){
+		if(deadFlg){
+			return;
+		}
+		deadFlg = true;
 		if (this.gameObject.tag == "Enemy") {
 			//ロックが掛かっていれば解除する
 			Unlock();
@@ -160,6 +169,9 @@ public class EnemyHit : MonoBehaviour {
 	/// Receives blast damage by message; same kill path as a direct hit.
 	/// </summary>
 	void ExprobedDamage(int damage){
+		if(deadFlg){
+			return;
+		}
 		heardness -= damage;
 		if (heardness <= 0) {
 			GameObject obj = Instantiate(destroyObj ,transform.position,transform.rotation)as GameObject;//破壊杉痕作成

@@ -128,16 +128,17 @@ public class GUIController : MonoBehaviour
     }
 
     /// <summary>
-    /// Only arguments 2 and 3 are formatted: whole seconds within the minute, then hundredths
-    /// rounded by "00". A gameTime of 12.34 shows as "12:34".
+    /// Only arguments 2 and 3 are formatted: whole seconds within the minute, then hundredths,
+    /// both of the time rounded to the hundredth so that 12.995 carries to "13:00". A gameTime of
+    /// 12.34 shows as "12:34".
     /// </summary>
     void TimeShow()
     {
         timeText.text = string.Format("{2:00}:{3:00}",
         Mathf.Floor(GlobalParam.gameTime / 3600),
        Mathf.Floor(GlobalParam.gameTime / 60),
-       Mathf.Floor(GlobalParam.gameTime % 60),
-       (float)(GlobalParam.gameTime % 1 * 100)
+       Mathf.Floor((GlobalParam.gameTime + 0.005f) % 60),
+       Mathf.Floor((GlobalParam.gameTime + 0.005f) % 1 * 100)
         );
     }
 
