@@ -39,7 +39,7 @@ public class AirGenerate : MonoBehaviour {
 					ObjChose();
 					PosChose();
 					//敵機の生成
-					Instantiate(airForceObj[starObjNum], objPos, airForceObj[starObjNum].gameObject.transform.rotation);
+					Instantiate(airForceObj[starObjNum], objPos, airForceObj[starObjNum].transform.rotation);
 					GlobalParam.airForceCount++;
 				}
 			}

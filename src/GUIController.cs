@@ -74,7 +74,7 @@ public class GUIController : MonoBehaviour
         {
             case GlobalParam.STEP.TITLE:
                 //タイトル
-                TitleGoldObj.GetComponent<UILabel>().text = GlobalParam.money.ToString(); ;
+                TitleGoldObj.GetComponent<UILabel>().text = GlobalParam.money.ToString();
                 // With no saved best score yet, the title shows 0.
                 if (PlayerPrefs.HasKey("BestScore"))
                 {
