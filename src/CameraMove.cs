@@ -37,8 +37,7 @@ public class CameraMove : MonoBehaviour {
 				newPoint.z = Mathf.Lerp (transform.position.z, player.transform.position.z + marginZ, (1.0f/40.0f));
 				transform.position = newPoint;
 			}
-			Vector3 rotate = new Vector3(20.0f, 0.0f, 0.0f);
-			transform.eulerAngles = rotate;
+			transform.eulerAngles = new Vector3(20.0f, 0.0f, 0.0f);
 		}
 	}
 }

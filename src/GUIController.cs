@@ -209,7 +209,6 @@ public class GUIController : MonoBehaviour
             // This is integer division before the float conversion, so combo 5 gives no time,
             // combo 10 gives 1 s, and combo 50 or more is capped at 5 s.
             float addTime = GlobalParam.conboCount / 10;
-            addTime = Mathf.FloorToInt(addTime);
             if (addTime >= 1)
             {
                 if (addTime > 5)
