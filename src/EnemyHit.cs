@@ -3,10 +3,10 @@ using UnityEngine;
 public class EnemyHit : MonoBehaviour {
 
 	private int enemyNum;
-	private float heardness;
+	private float hardness;
 	public GameObject destroyObj;
 	public bool backAttackFlg;
-	private bool airFoceFlg;
+	private bool airForceFlg;
 
 	private GameObject player;
 	private GameObject soundController;
@@ -15,7 +15,7 @@ public class EnemyHit : MonoBehaviour {
 	public int hitManAudio;
 	public int deadVirclAudio;
 
-	private bool visideFlg;
+	private bool visibleFlg;
 	// Set once the enemy is dead; its object is only destroyed at the end of the frame
 	private bool deadFlg;
 
@@ -30,14 +30,14 @@ public class EnemyHit : MonoBehaviour {
 					backAttackFlg = true;
 				}
 				if(GlobalParam.enemyName[i,2] == "Air"){
-					airFoceFlg = true;
+					airForceFlg = true;
 				}
 				break;
 			}
 		}
 		
 		// Starting health is column 0 of the enemy's parameter row.
-		heardness=GlobalParam.enemyParam [enemyNum, 0];
+		hardness=GlobalParam.enemyParam [enemyNum, 0];
 
 		player = GameObject.FindWithTag ("Player");
 		soundController = GameObject.FindWithTag ("SoundController");
@@ -76,7 +76,7 @@ public class EnemyHit : MonoBehaviour {
 				}
 			}
 			//プレイヤーがエネミーに一定の距離近づいたら画面内に現れる
-			if(transform.position.z - player.transform.position.z < 200f && !visideFlg){
+			if(transform.position.z - player.transform.position.z < 200f && !visibleFlg){
 				//ヒューマンエネミー
 				if (this.gameObject.tag == "HumanEnemy") {
 					SkinnedMeshRenderer[] ren = GetComponentsInChildren<SkinnedMeshRenderer>();
@@ -98,7 +98,7 @@ public class EnemyHit : MonoBehaviour {
 				}
 				// Renderers start hidden and are shown once, when within 200 units ahead of the
 				// player.
-				visideFlg = true;
+				visibleFlg = true;
 			}
 		}
 	}
@@ -109,7 +109,7 @@ public class EnemyHit : MonoBehaviour {
 		}
 		if (other.gameObject.tag == "Bullet") {
 			int damage = other.gameObject.GetComponent<Damage> ().Damage;
-			heardness -= damage;
+			hardness -= damage;
 			// Types 0 and 1 get the human sound; others get vehicle sounds.
 			if(enemyNum!=0 && enemyNum!=1){
 				soundController.SendMessage("SoundPlay",hitVirclAudio);
@@ -121,7 +121,7 @@ public class EnemyHit : MonoBehaviour {
 			DeadEnemy();
 		}
 		//体力が０になったら処理
-		if (heardness <= 0) {
+		if (hardness <= 0) {
 			GameObject obj = Instantiate(destroyObj ,transform.position,transform.rotation)as GameObject;//破壊杉痕作成
 			Destroy(obj,1.5f);
 			GlobalParam.destroyCount ++;
@@ -147,7 +147,7 @@ public class EnemyHit : MonoBehaviour {
 		}
 		// Destroy is deferred to frame end, so the aircraft count still updates below.
 		Destroy (this.gameObject);
-		if (airFoceFlg) {
+		if (airForceFlg) {
 			//航空戦力の数を調整
 			GlobalParam.airForceCount--;
 		}
@@ -172,8 +172,8 @@ public class EnemyHit : MonoBehaviour {
 		if(deadFlg){
 			return;
 		}
-		heardness -= damage;
-		if (heardness <= 0) {
+		hardness -= damage;
+		if (hardness <= 0) {
 			GameObject obj = Instantiate(destroyObj ,transform.position,transform.rotation)as GameObject;//破壊杉痕作成
 			Destroy(obj,1.5f);
 			GlobalParam.destroyCount ++;

@@ -34,7 +34,7 @@ public class GUIController : MonoBehaviour
 
     public int comboAudio;
 
-    Color defClolor;
+    Color defColor;
 
     UILabel timeText;
     UILabel distanceText;
@@ -63,7 +63,7 @@ public class GUIController : MonoBehaviour
         comboAnime = comboObj.GetComponent<Animation>();
         comboNumAnime = comboNum.GetComponent<Animation>();
         comboFontSize = comboNum.fontSize;
-        defClolor = comboNum.color;
+        defColor = comboNum.color;
 
     }
 
@@ -298,6 +298,6 @@ public class GUIController : MonoBehaviour
     {
         comboObj.SetActive(false);
         comboNum.fontSize = comboFontSize;
-        comboNum.color = defClolor;
+        comboNum.color = defColor;
     }
 }
