@@ -30,7 +30,7 @@ public class AirGenerate : MonoBehaviour {
 				// decrements the count on death.
 				if(GlobalParam.airForceCount < GlobalParam.airFoceMaxCount[GlobalParam.difficulty]){
 					// Spawn threshold moves one interval past the next step, e.g. z 20 with
-					// interval 7 gives count 3.86 and next threshold 33.
+					// interval 7 gives count 3.86 and next threshold 34.
 					float countNum = (player.transform.position.z + intervalZ) / intervalZ;
 					maxPlayerPos = (countNum + 1.0f) * intervalZ;
 
