@@ -110,7 +110,7 @@ public class EnemyHit : MonoBehaviour {
 		if (other.gameObject.tag == "Bullet") {
 			int damage = other.gameObject.GetComponent<Damage> ().Damage;
 			hardness -= damage;
-			// Types 0 and 1 get the human sound; others get vehicle sounds.
+			// Foot soldiers (types 0 and 1) play no hit sound; the others play the vehicle one.
 			if(enemyNum!=0 && enemyNum!=1){
 				soundController.SendMessage("SoundPlay",hitVirclAudio);
 			}
